@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Mvc.RazorPages;
 
 namespace Ixtetor.Galralin.CountryData.Web.Pages.CountryData.Countries
 {
-    public class IndexModel : PageModel
+    public partial class IndexModel
     {
         /// <summary>
         /// SupportsGet lets these filters bind from the query string on a GET request; null means

@@ -3,7 +3,7 @@ using Ixtetor.Galralin.CountryData.Countries;
 
 namespace Ixtetor.Galralin.CountryData.Web.Pages.CountryData.Countries;
 
-public class IndexModel : IndexModelBase
+public partial class IndexModel : IndexModelBase
 {
     public IndexModel(ICountriesAppService countriesAppService)
         : base(countriesAppService)

@@ -8,7 +8,7 @@ using Ixtetor.Galralin.AspNetCore.Mvc.UI.Layout;
 using Ixtetor.Galralin.CountryData.Localization;
 using Ixtetor.Galralin.CountryData.Permissions;
 using Ixtetor.Galralin.CountryData.Subdistricts;
-using Ixtetor.Galralin.Ddd.Application.Contracts;
+using Ixtetor.Galralin.AspNetCore.Mvc.UI.RazorPages;
 using Microsoft.Extensions.Localization;
 
 namespace Ixtetor.Galralin.CountryData.Web.Pages.CountryData.Subdistricts;
@@ -56,11 +56,11 @@ public class IndexModel : GalralinPageModel
 	/// </summary>
 	public virtual async Task<IActionResult> OnPostSearchAsync()
 	{
-		return RedirectToPage("./Index", new { NameFilter = NameFilter, CodeFilter = CodeFilter, DistrictIdFilter = DistrictIdFilter});
+		return RedirectToPage("./Index", new { NumericCodeFilterMin = NumericCodeFilterMin, NumericCodeFilterMax = NumericCodeFilterMax, NameFilter = NameFilter, CodeFilter = CodeFilter, DistrictIdFilter = DistrictIdFilter});
 	}
 
 	public virtual async Task<IActionResult> OnPostAsync()
 	{
-		return RedirectToPage("./Index", new { NameFilter = NameFilter, CodeFilter = CodeFilter, DistrictIdFilter = DistrictIdFilter});
+		return RedirectToPage("./Index", new { NumericCodeFilterMin = NumericCodeFilterMin, NumericCodeFilterMax = NumericCodeFilterMax, NameFilter = NameFilter, CodeFilter = CodeFilter, DistrictIdFilter = DistrictIdFilter});
 	}
 }

@@ -1,0 +1,5 @@
+namespace Ixtetor.Galralin.CountryData.Localization;
+
+public class GalralinCountryDataResource
+{
+}

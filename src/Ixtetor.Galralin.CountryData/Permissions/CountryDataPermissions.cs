@@ -1,0 +1,6 @@
+namespace Ixtetor.Galralin.CountryData.Permissions;
+
+public static class CountryDataPermissions
+{
+    public const string GroupName = "GalralinCountryData";
+}
