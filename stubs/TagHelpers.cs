@@ -9,6 +9,14 @@ namespace Ixtetor.Galralin.AspNetCore.Mvc.UI.Bootstrap.TagHelpers
 {
     public abstract class GalralinTagHelper(string tagName, string html = "") : TagHelper
     {
+        public object Text { get; set; }
+
+        [HtmlAttributeName("asp-for")]
+        public ModelExpression For { get; set; }
+
+        [ViewContext]
+        public ViewContext ViewContext { get; set; }
+
         public override void Process(TagHelperContext context, TagHelperOutput output)
         {
             output.TagName = tagName;
@@ -19,7 +27,7 @@ namespace Ixtetor.Galralin.AspNetCore.Mvc.UI.Bootstrap.TagHelpers
 
     public static class GalralinTagHelperContentExtensions
     {
-        // Text comes as plain or as localized text.
+        // Text comes plain or localized.
         public static TagHelperContent AppendText(this TagHelperContent content, object text) =>
             text is IHtmlContent html ? content.AppendHtml(html) : content.Append(text?.ToString());
 
@@ -57,8 +65,6 @@ namespace Ixtetor.Galralin.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Button
     [HtmlTargetElement("galralin-button")]
     public class GalralinButtonTagHelper() : GalralinTagHelper("button")
     {
-        public object Text { get; set; }
-
         public string Icon { get; set; }
 
         public override void Process(TagHelperContext context, TagHelperOutput output)
@@ -71,27 +77,20 @@ namespace Ixtetor.Galralin.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Button
 
 namespace Ixtetor.Galralin.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Form
 {
-    [AttributeUsage(AttributeTargets.Property)]
     public class SelectItemsAttribute(string itemsListPropertyName) : Attribute
     {
         public string ItemsListPropertyName { get; } = itemsListPropertyName;
     }
 
-    // A select takes its options from asp-items, else from the list that the property's [SelectItems] names.
+    // A select's options come from asp-items, else from the list that the property's [SelectItems] names.
     [HtmlTargetElement("galralin-input")]
     [HtmlTargetElement("galralin-select")]
-    public class GalralinInputTagHelper(IHtmlGenerator generator) : TagHelper
+    public class GalralinInputTagHelper(IHtmlGenerator generator) : GalralinTagHelper(null)
     {
-        [HtmlAttributeName("asp-for")]
-        public ModelExpression For { get; set; }
-
         [HtmlAttributeName("asp-items")]
         public IEnumerable<SelectListItem> Items { get; set; }
 
         public object Label { get; set; }
-
-        [ViewContext]
-        public ViewContext ViewContext { get; set; }
 
         public override void Process(TagHelperContext context, TagHelperOutput output)
         {
@@ -99,7 +98,7 @@ namespace Ixtetor.Galralin.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Form
             var list = model?.GetType().GetProperty(For.Metadata.PropertyName)?.GetCustomAttribute<SelectItemsAttribute>()?.ItemsListPropertyName;
             Items ??= list == null ? [] : (IEnumerable<SelectListItem>)model.GetType().GetProperty(list).GetValue(model);
             output.TagName = null;
-            output.Content.AppendField(generator, ViewContext, For.ModelExplorer, For.Name, Label, context.TagName == "galralin-select" ? Items : null);
+            output.Content.AppendField(generator, ViewContext, For.ModelExplorer, For.Name, Label, context.TagName.EndsWith("select") ? Items : null);
         }
     }
 }
@@ -111,19 +110,11 @@ namespace Ixtetor.Galralin.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Modal
     [HtmlTargetElement("galralin-modal")]
     public class GalralinModalTagHelper(IHtmlGenerator generator) : GalralinTagHelper("form")
     {
-        public object Title { get; set; }
-
-        [HtmlAttributeName("asp-for")]
-        public ModelExpression For { get; set; }
-
-        [ViewContext]
-        public ViewContext ViewContext { get; set; }
-
         public override void Process(TagHelperContext context, TagHelperOutput output)
         {
             base.Process(context, output);
             output.Attributes.SetAttribute("method", "post");
-            output.Content.AppendHtml("<h3>").AppendText(Title).AppendHtml("</h3>");
+            output.Content.AppendHtml("<h3>").AppendText(Text).AppendHtml("</h3>");
             var page = ViewContext.ViewData.Model;
             foreach (var property in For.ModelExplorer.Properties)
             {

@@ -66,5 +66,5 @@ public abstract class CountryDataAppService<TEntity, TDto, TCreateDto, TUpdateDt
 
     protected static async Task<PagedResultDto<TOut>> PageAsync<T, TOut>(IQueryable<T> query, PagedResultRequestDto input, Func<IQueryable<T>, IQueryable<TOut>> select)
         where T : CountryDataEntity =>
-        new(await query.CountAsync(), await select(query.OrderBy(x => x.Name).Skip(input.SkipCount).Take(input.MaxResultCount)).ToListAsync());
+        new(await select(query.OrderBy(x => x.Name).Take(input.MaxResultCount)).ToListAsync());
 }

@@ -4,8 +4,8 @@ var galralin = {
         fetch(url).then(response => response.text()).then(html => {
             const dialog = document.body.appendChild(document.createElement('dialog'));
             dialog.innerHTML = html;
-            dialog.showModal();
             dialog.onclose = () => dialog.remove();
+            dialog.showModal();
             dialog.querySelector('form').onsubmit = async event => {
                 event.preventDefault();
                 const response = await fetch(url, { method: 'POST', body: new FormData(event.target) });
@@ -14,24 +14,26 @@ var galralin = {
         });
     },
 
-    // entities: the page's name (Countries); row: a list item to [id, ...cells]. Returns the table's reload.
+    // row: a list item to [id (null: no edit modal), ...cells]. Returns the table's reload.
     page(entities, row) {
-        const byId = id => document.getElementById(id), filters = byId('AdvancedFilterSection');
         const api = '/api/country-data/' + entities.toLowerCase(), pages = '/CountryData/' + entities + '/';
-        const query = () => new URLSearchParams([['FilterText', byId('FilterText').value],
+        const filters = AdvancedFilterSection, query = () => new URLSearchParams([['FilterText', FilterText.value],
             ...[...filters.querySelectorAll('[name]')].map(input => [input.name, input.value])]);
         const load = () => fetch(api + '?' + query()).then(response => response.json()).then(list =>
-            byId(entities + 'Table').tBodies[0].replaceChildren(...list.items.map(item => {
-                const [id, ...cells] = row(item), tr = document.createElement('tr'), edit = tr.insertCell().appendChild(document.createElement('button'));
-                edit.textContent = 'Edit';
-                edit.onclick = () => galralin.modal(pages + 'EditModal?id=' + id, load);
-                cells.forEach(cell => tr.insertCell().textContent = cell ?? '');
+            document.getElementById(entities + 'Table').tBodies[0].replaceChildren(...list.items.map(item => {
+                const [id, ...cells] = row(item), tr = document.createElement('tr'), actions = tr.insertCell();
+                if (id) {
+                    const edit = actions.appendChild(document.createElement('button'));
+                    edit.textContent = 'Edit';
+                    edit.onclick = () => galralin.modal(pages + 'EditModal?id=' + id, load);
+                }
+                cells.forEach(cell => tr.insertCell().textContent = cell);
                 return tr;
             })));
-        byId('SearchForm').onsubmit = event => (event.preventDefault(), load());
+        SearchForm.onsubmit = event => (event.preventDefault(), load());
         filters.onchange = load;
-        byId('AdvancedFilterSectionToggler').onclick = () => filters.style.display = filters.style.display ? '' : 'none';
-        byId('ExportToExcelButton').onclick = () => location = api + '/as-excel-file?' + query();
+        AdvancedFilterSectionToggler.onclick = () => filters.style.display = filters.style.display ? '' : 'none';
+        ExportToExcelButton.onclick = () => location = api + '/as-excel-file?' + query();
         document.querySelector('[id^=New][id$=Button]')?.addEventListener('click', () => galralin.modal(pages + 'CreateModal', load));
         load();
         return load;

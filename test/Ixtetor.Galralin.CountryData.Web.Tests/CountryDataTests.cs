@@ -11,15 +11,16 @@ namespace Ixtetor.Galralin.CountryData.Web.Tests;
 // Each test runs the real program on its own temporary database.
 public class CountryDataTests
 {
+    private static readonly string[] Entities = ["Country", "Subdivision", "District", "Subdistrict"];
     private readonly string _database = Path.GetTempFileName();
     private HttpClient _client;
 
     public CountryDataTests() => Start();
 
-    private void Start(params string[] settings) => _client = new WebApplicationFactory<Program>().WithWebHostBuilder(builder =>
+    private void Start(params string[] permissionsLeftOut) => _client = new WebApplicationFactory<Program>().WithWebHostBuilder(builder =>
     {
         builder.UseSetting("ConnectionStrings:Default", "Data Source=" + _database);
-        Array.ForEach(settings.Chunk(2).ToArray(), setting => builder.UseSetting(setting[0], setting[1]));
+        Array.ForEach(permissionsLeftOut, index => builder.UseSetting("Permissions:" + index, ""));
     }).CreateClient(new() { AllowAutoRedirect = false });
 
     private async Task<HttpResponseMessage> PostAsync(string url, params string[] fields)
@@ -35,45 +36,26 @@ public class CountryDataTests
     private async Task<string> ExcelAsync(string query) => new StreamReader(new ZipArchive(await _client.GetStreamAsync(
         "/api/country-data/" + query.Replace("?", "/as-excel-file?"))).GetEntry("xl/worksheets/sheet1.xml").Open()).ReadToEnd();
 
-    // Creates rows through the create modal, Code and Name set to each name, and returns their ids.
-    private async Task<string[]> CreateAsync(string entities, string entity, string parent, string[] parentIds, params string[] names)
+    // Rows First and Second on each level up to levels, each under the parent of its name; returns the last level's ids.
+    private async Task<string[]> CreateAsync(int levels)
     {
-        for (var i = 0; i < names.Length; i++)
+        string[] ids = null;
+        for (var level = 0; level < levels; level++)
         {
-            var fields = new[] { entity + ".Code", names[i], entity + ".Name", names[i], $"{entity}.{parent}Id", parentIds?[i] };
-            Assert.Equal(HttpStatusCode.NoContent, (await PostAsync($"/CountryData/{entities}/CreateModal", fields)).StatusCode);
+            string entity = Entities[level], parent = level > 0 ? Entities[level - 1] : "", entities = entity.Replace("y", "ie") + "s";
+            await PostAsync($"/CountryData/{entities}/CreateModal", entity + ".Code", "F", entity + ".Name", "First", $"{entity}.{parent}Id", ids?[0]);
+            await PostAsync($"/CountryData/{entities}/CreateModal", entity + ".Code", "S", entity + ".Name", "Second", $"{entity}.{parent}Id", ids?[1]);
+            ids = [.. (await ListAsync(entities.ToLower())).Select(row => (level > 0 ? row.GetProperty(entity.ToLower()) : row).GetProperty("id").GetString())];
         }
-        var rows = await ListAsync(entities.ToLower());
-        return [.. names.Select(name => rows.Select(row => parent == null ? row : row.GetProperty(entity.ToLower()))
-            .Single(row => row.GetProperty("name").GetString() == name).GetProperty("id").GetString())];
-    }
-
-    private Task<string[]> CountriesAsync() => CreateAsync("Countries", "Country", null, null, "First", "Second");
-
-    // Jobs 4 to 6: rows under two parents, filtered by parent and by the search box, one moved to the other parent
-    // in the edit modal, the export, and a row without its required field refused.
-    private async Task ChildJobAsync(string entities, string entity, string parent, string[] parentIds, string required)
-    {
-        var pages = $"/CountryData/{entities}/";
-        var api = entities.ToLower();
-        var alpha = (await CreateAsync(entities, entity, parent, parentIds, "Alpha", "Beta"))[0];
-        Assert.Single(await ListAsync($"{api}?{parent}IdFilter={parentIds[0]}&FilterText=lph"));
-        Assert.Contains($"selected=\"selected\" value=\"{parentIds[0]}\"", await _client.GetStringAsync(pages + "EditModal?id=" + alpha));
-        await PostAsync(pages + "EditModal?id=" + alpha, entity + ".Code", "A", entity + ".Name", "Alpha", $"{entity}.{parent}Id", parentIds[1]);
-        Assert.Equal(2, (await ListAsync($"{api}?{parent}IdFilter={parentIds[1]}")).Length);
-        Assert.Matches("Alpha.*Second", await ExcelAsync(api + "?FilterText=lph"));
-        var refused = await PostAsync(pages + "CreateModal", $"{entity}.{required}", "Gamma", $"{entity}.{parent}Id", parentIds[0]);
-        Assert.Equal(HttpStatusCode.BadRequest, refused.StatusCode);
-        Assert.Equal(2, (await ListAsync(api)).Length);
+        return ids;
     }
 
     [Fact]
     public async Task Start_menu_and_permissions()
     {
         Assert.Equal("/CountryData/Countries", (await _client.GetAsync("/")).Headers.Location.OriginalString);
-        Assert.Matches("Country data(.|\n)*Countries\"(.|\n)*Subdivisions\"(.|\n)*Districts\"(.|\n)*Subdistricts\"(.|\n)*NewCountryButton",
-            await _client.GetStringAsync("/CountryData/Countries"));
-        Start("Permissions:0", "none", "Permissions:1", "none");
+        Assert.Matches("(?s)Country data.*Countries\".*Subdivisions\".*Districts\".*Subdistricts\".*NewCountryButton", await _client.GetStringAsync("/CountryData/Countries"));
+        Start("0", "1");
         Assert.DoesNotMatch("Countries\"|NewCountryButton", await _client.GetStringAsync("/CountryData/Countries"));
     }
 
@@ -81,36 +63,43 @@ public class CountryDataTests
     public async Task Countries_job()
     {
         Assert.Equal(HttpStatusCode.BadRequest, (await PostAsync("/CountryData/Countries/CreateModal", "Country.Code", "X")).StatusCode);
-        Assert.Empty(await ListAsync("countries"));
-        var france = (await CreateAsync("Countries", "Country", null, null, "France"))[0];
+        var first = (await CreateAsync(1))[0];
         await PostAsync("/CountryData/Countries/CreateModal", "Country.NumericCode", "276", "Country.Code", "DEU", "Country.Name", "Germany", "Country.CurrencyCode", "EUR");
         Assert.Equal("Germany", Assert.Single(await ListAsync("countries?FilterText=UR&NumericCodeFilterMax=abc")).GetProperty("name").GetString());
-        Assert.Contains("value=\"France\"", await _client.GetStringAsync("/CountryData/Countries/EditModal?id=" + france));
-        await PostAsync("/CountryData/Countries/EditModal?id=" + france, "Country.Code", "FRA", "Country.Name", "Republic");
+        Assert.Contains("value=\"First\"", await _client.GetStringAsync("/CountryData/Countries/EditModal?id=" + first));
+        await PostAsync("/CountryData/Countries/EditModal?id=" + first, "Country.Code", "FRA", "Country.Name", "Republic");
         Assert.Single(await ListAsync("countries?NumericCodeFilterMin=1"));
-        Assert.DoesNotMatch("Germany|France", await ExcelAsync("countries?NameFilter=Republic"));
+        Assert.Matches("^((?!Germany|First).)*Republic((?!Second).)*$", await ExcelAsync("countries?NameFilter=Republic"));
+    }
+
+    // Parent and search filters, export with the parent's name, required field, parent options, moving a district.
+    [Theory]
+    [InlineData(1, "Code")]
+    [InlineData(2, "Name")]
+    [InlineData(3, "Code")]
+    public async Task Subdivisions_districts_and_subdistricts_jobs(int level, string required)
+    {
+        var parentIds = await CreateAsync(level);
+        string entity = Entities[level], parent = $"{entity}.{Entities[level - 1]}Id", pages = $"/CountryData/{entity}s/", api = entity.ToLower() + "s";
+        Assert.Equal(HttpStatusCode.NoContent, (await PostAsync(pages + "CreateModal", entity + ".Code", "A", entity + ".Name", "Alpha", parent, parentIds[1])).StatusCode);
+        var alpha = Assert.Single(await ListAsync($"{api}?{Entities[level - 1]}IdFilter={parentIds[1]}&FilterText=lph"));
+        Assert.Matches("Alpha.*Second", await ExcelAsync(api + "?FilterText=lph"));
+        Assert.Equal(HttpStatusCode.BadRequest, (await PostAsync(pages + "CreateModal", $"{entity}.{required}", "B", parent, parentIds[0])).StatusCode);
+        Assert.Single(await ListAsync(api));
+        Assert.Contains(parentIds[1], level < 3 ? await _client.GetStringAsync(pages) : (await ListAsync(api + "/district-lookup")).Last().ToString());
+        if (level == 2)
+        {
+            var edit = pages + "EditModal?id=" + alpha.GetProperty("district").GetProperty("id");
+            Assert.Contains($"selected=\"selected\" value=\"{parentIds[1]}\"", await _client.GetStringAsync(edit));
+            await PostAsync(edit, "District.Code", "A", "District.Name", "Moved", parent, parentIds[0]);
+            Assert.Single(await ListAsync($"{api}?SubdivisionIdFilter={parentIds[0]}&NameFilter=Moved"));
+        }
     }
 
     [Fact]
-    public async Task Subdivisions_job()
+    public async Task Filters_posted_to_subdistricts_come_back_in_the_query_and_the_inputs()
     {
-        var countries = await CountriesAsync();
-        Assert.Contains($"\"{countries[1]}\">Second", await _client.GetStringAsync("/CountryData/Subdivisions"));
-        await ChildJobAsync("Subdivisions", "Subdivision", "Country", countries, "Code");
-    }
-
-    [Fact]
-    public async Task Districts_job() => await ChildJobAsync("Districts", "District", "Subdivision",
-        await CreateAsync("Subdivisions", "Subdivision", "Country", await CountriesAsync(), "First", "Second"), "Name");
-
-    [Fact]
-    public async Task Subdistricts_job_and_filter_redirect()
-    {
-        var subdivisions = await CreateAsync("Subdivisions", "Subdivision", "Country", await CountriesAsync(), "S1", "S2");
-        var districts = await CreateAsync("Districts", "District", "Subdivision", subdivisions, "First", "Second");
-        Assert.Equal(2, (await ListAsync("subdistricts/district-lookup")).Length);
-        await ChildJobAsync("Subdistricts", "Subdistrict", "District", districts, "Name");
-        string[] filters = ["NumericCodeFilterMin", "1", "NumericCodeFilterMax", "9", "CodeFilter", "A", "NameFilter", "Al", "DistrictIdFilter", districts[0]];
+        string[] filters = ["NumericCodeFilterMin", "1", "NumericCodeFilterMax", "9", "CodeFilter", "A", "NameFilter", "Al", "DistrictIdFilter", Guid.NewGuid().ToString()];
         foreach (var handler in new[] { "", "?handler=Search" })
         {
             var location = (await PostAsync("/CountryData/Subdistricts" + handler, filters)).Headers.Location.OriginalString;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using Ixtetor.Galralin.CountryData;
 using Ixtetor.Galralin.CountryData.Countries;
 using Ixtetor.Galralin.CountryData.Districts;
-using Ixtetor.Galralin.CountryData.Shared;
 using Ixtetor.Galralin.CountryData.Subdistricts;
 using Ixtetor.Galralin.CountryData.Subdivisions;
 using Ixtetor.Galralin.CountryData.Web.Menus;
@@ -33,7 +32,7 @@ MapList<ICountriesAppService, GetCountriesInput, CountryDto>("countries");
 MapList<ISubdivisionsAppService, GetSubdivisionsInput, SubdivisionWithNavigationPropertiesDto>("subdivisions");
 MapList<IDistrictsAppService, GetDistrictsInput, DistrictWithNavigationPropertiesDto>("districts");
 MapList<ISubdistrictsAppService, GetSubdistrictsInput, SubdistrictWithNavigationPropertiesDto>("subdistricts");
-api.MapGet("subdistricts/district-lookup", (HttpRequest request, ISubdistrictsAppService service) => service.GetDistrictLookupAsync(Bind<LookupRequestDto>(request)));
+api.MapGet("subdistricts/district-lookup", (ISubdistrictsAppService service) => service.GetDistrictLookupAsync(new()));
 app.MapGet("/", () => Results.Redirect("/CountryData/Countries"));
 app.MapRazorPages();
 app.Run();
@@ -45,7 +44,7 @@ void MapList<TService, TInput, TRow>(string entities) where TService : ICountryD
         await service.GetListAsExcelFileAsync(Bind<TInput>(request)), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", entities + ".xlsx"));
 }
 
-// The query string's values by property name; an empty one, or one that does not convert, leaves its property unset.
+// Query values by property name; one that is empty or does not convert is left out.
 static T Bind<T>(HttpRequest request) where T : new()
 {
     var input = new T();

@@ -2,14 +2,11 @@ using Ixtetor.Galralin.Application.Dtos;
 using Ixtetor.Galralin.CountryData.Districts;
 using Ixtetor.Galralin.CountryData.Shared;
 using Mapster;
-using Microsoft.EntityFrameworkCore;
 
 namespace Ixtetor.Galralin.CountryData.Subdistricts;
 
 public interface ISubdistrictsAppService : ICountryDataAppService<GetSubdistrictsInput, SubdistrictWithNavigationPropertiesDto>
 {
-    Task<SubdistrictWithNavigationPropertiesDto> GetWithNavigationPropertiesAsync(Guid id);
-
     Task<SubdistrictDto> CreateAsync(SubdistrictCreateDto input);
 
     Task<SubdistrictDto> UpdateAsync(Guid id, SubdistrictUpdateDto input);
@@ -20,9 +17,6 @@ public interface ISubdistrictsAppService : ICountryDataAppService<GetSubdistrict
 public class SubdistrictsAppService(CountryDataDbContext dbContext)
     : CountryDataAppService<Subdistrict, SubdistrictDto, SubdistrictCreateDto, SubdistrictUpdateDto, GetSubdistrictsInput, SubdistrictWithNavigationPropertiesDto>(dbContext), ISubdistrictsAppService
 {
-    public virtual Task<SubdistrictWithNavigationPropertiesDto> GetWithNavigationPropertiesAsync(Guid id) =>
-        ToRows(_dbContext.Subdistricts.Where(x => x.Id == id)).SingleAsync();
-
     public virtual Task<PagedResultDto<LookupDto<Guid>>> GetDistrictLookupAsync(LookupRequestDto input) => LookupAsync(_dbContext.Districts, input);
 
     protected override IQueryable<Subdistrict> Filter(GetSubdistrictsInput input) => base.Filter(input)

@@ -2,14 +2,11 @@ using Ixtetor.Galralin.Application.Dtos;
 using Ixtetor.Galralin.CountryData.Countries;
 using Ixtetor.Galralin.CountryData.Shared;
 using Mapster;
-using Microsoft.EntityFrameworkCore;
 
 namespace Ixtetor.Galralin.CountryData.Subdivisions;
 
 public interface ISubdivisionsAppService : ICountryDataAppService<GetSubdivisionsInput, SubdivisionWithNavigationPropertiesDto>
 {
-    Task<SubdivisionWithNavigationPropertiesDto> GetWithNavigationPropertiesAsync(Guid id);
-
     Task<SubdivisionDto> CreateAsync(SubdivisionCreateDto input);
 
     Task<SubdivisionDto> UpdateAsync(Guid id, SubdivisionUpdateDto input);
@@ -20,9 +17,6 @@ public interface ISubdivisionsAppService : ICountryDataAppService<GetSubdivision
 public class SubdivisionsAppService(CountryDataDbContext dbContext)
     : CountryDataAppService<Subdivision, SubdivisionDto, SubdivisionCreateDto, SubdivisionUpdateDto, GetSubdivisionsInput, SubdivisionWithNavigationPropertiesDto>(dbContext), ISubdivisionsAppService
 {
-    public virtual Task<SubdivisionWithNavigationPropertiesDto> GetWithNavigationPropertiesAsync(Guid id) =>
-        ToRows(_dbContext.Subdivisions.Where(x => x.Id == id)).SingleAsync();
-
     public virtual Task<PagedResultDto<LookupDto<Guid>>> GetCountryLookupAsync(LookupRequestDto input) => LookupAsync(_dbContext.Countries, input);
 
     protected override IQueryable<Subdivision> Filter(GetSubdivisionsInput input) => base.Filter(input)

@@ -8,6 +8,6 @@ namespace Ixtetor.Galralin.CountryData.Web.Pages.CountryData;
 public abstract class CountryDataPageModel : GalralinPageModel
 {
     protected static async Task<IEnumerable<SelectListItem>> GetLookupListAsync(Func<LookupRequestDto, Task<PagedResultDto<LookupDto<Guid>>>> getLookupAsync) =>
-        (await getLookupAsync(new LookupRequestDto { MaxResultCount = LimitedResultRequestDto.MaxMaxResultCount }).ConfigureAwait(false)).Items
+        (await getLookupAsync(new LookupRequestDto()).ConfigureAwait(false)).Items
             .Select(t => new SelectListItem(t.DisplayName, t.Id.ToString()));
 }

@@ -10,21 +10,6 @@ public abstract class IndexModelBase : GalralinPageModel
 {
     protected ICountriesAppService _countriesAppService;
     
-    public ushort? NumericCodeFilterMin { get; set; }
-	
-	public ushort? NumericCodeFilterMax { get; set; }
-	public string CodeFilter { get; set; }
-
-	public string NameFilter { get; set; }
-
-	public string Iso2CodeFilter { get; set; }
-
-	public string FipsCodeFilter { get; set; }
-
-	public string CurrencyCodeFilter { get; set; }
-
-	public string PhoneCodeFilter { get; set; }
-
     public IndexModelBase(ICountriesAppService countriesAppService)
     {
         _countriesAppService = countriesAppService;
