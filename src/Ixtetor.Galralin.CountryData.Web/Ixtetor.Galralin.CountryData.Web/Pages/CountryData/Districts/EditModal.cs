@@ -36,10 +36,7 @@ public abstract class EditModalModelBase : CountryDataPageModel
         var districtWithNavigationPropertiesDto = await _districtsAppService.GetWithNavigationPropertiesAsync(Id).ConfigureAwait(false);
         District = ObjectMapper.Map<DistrictDto, DistrictUpdateViewModel>(districtWithNavigationPropertiesDto.District);
 
-        SubdivisionLookupListRequired.AddRange(
-            (await _districtsAppService.GetSubdivisionLookupAsync(new LookupRequestDto { MaxResultCount = LimitedResultRequestDto.MaxMaxResultCount }).ConfigureAwait(false)).Items
-                .Select(t => new SelectListItem(t.DisplayName, t.Id.ToString())).ToList()
-        );
+        SubdivisionLookupListRequired.AddRange(await GetLookupListAsync(_districtsAppService.GetSubdivisionLookupAsync).ConfigureAwait(false));
     }
 
     public virtual async Task<NoContentResult> OnPostAsync()

@@ -11,7 +11,7 @@ using Ixtetor.Galralin.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Form;
 
 namespace Ixtetor.Galralin.CountryData.Web.Pages.CountryData.Districts;
 
-public abstract class IndexModelBase : GalralinPageModel
+public abstract class IndexModelBase : CountryDataPageModel
 {
     protected IDistrictsAppService _districtsAppService;
     
@@ -37,10 +37,7 @@ public abstract class IndexModelBase : GalralinPageModel
 
     public virtual async Task OnGetAsync()
     {
-        SubdivisionLookupList.AddRange(
-            (await _districtsAppService.GetSubdivisionLookupAsync(new LookupRequestDto { MaxResultCount = LimitedResultRequestDto.MaxMaxResultCount }).ConfigureAwait(false)).Items
-                .Select(t => new SelectListItem(t.DisplayName, t.Id.ToString())).ToList()
-        );
+        SubdivisionLookupList.AddRange(await GetLookupListAsync(_districtsAppService.GetSubdivisionLookupAsync).ConfigureAwait(false));
         await Task.CompletedTask.ConfigureAwait(false);
     }
 }
