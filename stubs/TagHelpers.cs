@@ -82,30 +82,27 @@ namespace Ixtetor.Galralin.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Form
         public string ItemsListPropertyName { get; } = itemsListPropertyName;
     }
 
-    // A select's options come from asp-items, else from the list that the property's [SelectItems] names.
+    // A select's options come from the list that the property's [SelectItems] names.
     [HtmlTargetElement("galralin-input")]
     [HtmlTargetElement("galralin-select")]
     public class GalralinInputTagHelper(IHtmlGenerator generator) : GalralinTagHelper(null)
     {
-        [HtmlAttributeName("asp-items")]
-        public IEnumerable<SelectListItem> Items { get; set; }
-
         public object Label { get; set; }
 
         public override void Process(TagHelperContext context, TagHelperOutput output)
         {
             var model = For.ModelExplorer.Container.Model;
-            var list = model?.GetType().GetProperty(For.Metadata.PropertyName)?.GetCustomAttribute<SelectItemsAttribute>()?.ItemsListPropertyName;
-            Items ??= list == null ? [] : (IEnumerable<SelectListItem>)model.GetType().GetProperty(list).GetValue(model);
+            var list = model.GetType().GetProperty(For.Metadata.PropertyName).GetCustomAttribute<SelectItemsAttribute>()?.ItemsListPropertyName;
             output.TagName = null;
-            output.Content.AppendField(generator, ViewContext, For.ModelExplorer, For.Name, Label, context.TagName.EndsWith("select") ? Items : null);
+            output.Content.AppendField(generator, ViewContext, For.ModelExplorer, For.Name, Label, !context.TagName.EndsWith("select") ? null
+                : list == null ? [] : (IEnumerable<SelectListItem>)model.GetType().GetProperty(list).GetValue(model));
         }
     }
 }
 
 namespace Ixtetor.Galralin.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Modal
 {
-    // A modal's form: its title, a field for each property of the model (a select where the page model has
+    // A modal's form: its title, a field for each property of the model but its Id (a select where the page model has
     // <X>LookupListRequired for the property <X>Id), a place for errors and a Save button.
     [HtmlTargetElement("galralin-modal")]
     public class GalralinModalTagHelper(IHtmlGenerator generator) : GalralinTagHelper("form")
@@ -116,7 +113,7 @@ namespace Ixtetor.Galralin.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Modal
             output.Attributes.SetAttribute("method", "post");
             output.Content.AppendHtml("<h3>").AppendText(Text).AppendHtml("</h3>");
             var page = ViewContext.ViewData.Model;
-            foreach (var property in For.ModelExplorer.Properties)
+            foreach (var property in For.ModelExplorer.Properties.Where(property => property.Metadata.PropertyName != "Id"))
             {
                 var name = property.Metadata.PropertyName;
                 output.Content.AppendField(generator, ViewContext, property, For.Name + "." + name, null,

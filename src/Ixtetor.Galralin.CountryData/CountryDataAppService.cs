@@ -12,6 +12,8 @@ public interface ICountryDataAppService<TInput, TRow>
 {
     Task<PagedResultDto<TRow>> GetListAsync(TInput input);
 
+    Task<TRow> GetWithNavigationPropertiesAsync(Guid id);
+
     Task<byte[]> GetListAsExcelFileAsync(TInput input);
 }
 
@@ -41,6 +43,8 @@ public abstract class CountryDataAppService<TEntity, TDto, TCreateDto, TUpdateDt
         .Where(x => input.NameFilter == null || x.Name.Contains(input.NameFilter));
 
     public virtual Task<PagedResultDto<TRow>> GetListAsync(TInput input) => PageAsync(Filter(input), input, ToRows);
+
+    public virtual Task<TRow> GetWithNavigationPropertiesAsync(Guid id) => ToRows(_dbContext.Set<TEntity>().Where(x => x.Id == id)).SingleAsync();
 
     public virtual async Task<byte[]> GetListAsExcelFileAsync(TInput input)
     {

@@ -14,7 +14,7 @@ var galralin = {
         });
     },
 
-    // row: a list item to [id (null: no edit modal), ...cells]. Returns the table's reload.
+    // row: a list item to [id, ...cells]. Returns the table's reload.
     page(entities, row) {
         const api = '/api/country-data/' + entities.toLowerCase(), pages = '/CountryData/' + entities + '/';
         const filters = AdvancedFilterSection, query = () => new URLSearchParams([['FilterText', FilterText.value],
@@ -22,11 +22,9 @@ var galralin = {
         const load = () => fetch(api + '?' + query()).then(response => response.json()).then(list =>
             document.getElementById(entities + 'Table').tBodies[0].replaceChildren(...list.items.map(item => {
                 const [id, ...cells] = row(item), tr = document.createElement('tr'), actions = tr.insertCell();
-                if (id) {
-                    const edit = actions.appendChild(document.createElement('button'));
-                    edit.textContent = 'Edit';
-                    edit.onclick = () => galralin.modal(pages + 'EditModal?id=' + id, load);
-                }
+                const edit = actions.appendChild(document.createElement('button'));
+                edit.textContent = 'Edit';
+                edit.onclick = () => galralin.modal(pages + 'EditModal?id=' + id, load);
                 cells.forEach(cell => tr.insertCell().textContent = cell);
                 return tr;
             })));

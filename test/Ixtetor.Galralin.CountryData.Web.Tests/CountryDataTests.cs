@@ -72,7 +72,7 @@ public class CountryDataTests
         Assert.Matches("^((?!Germany|First).)*Republic((?!Second).)*$", await ExcelAsync("countries?NameFilter=Republic"));
     }
 
-    // Parent and search filters, export with the parent's name, required field, parent options, moving a district.
+    // Parent and search filters, export with the parent's name, required field, parent options, edit moving the row to the other parent.
     [Theory]
     [InlineData(1, "Code")]
     [InlineData(2, "Name")]
@@ -87,13 +87,10 @@ public class CountryDataTests
         Assert.Equal(HttpStatusCode.BadRequest, (await PostAsync(pages + "CreateModal", $"{entity}.{required}", "B", parent, parentIds[0])).StatusCode);
         Assert.Single(await ListAsync(api));
         Assert.Contains(parentIds[1], level < 3 ? await _client.GetStringAsync(pages) : (await ListAsync(api + "/district-lookup")).Last().ToString());
-        if (level == 2)
-        {
-            var edit = pages + "EditModal?id=" + alpha.GetProperty("district").GetProperty("id");
-            Assert.Contains($"selected=\"selected\" value=\"{parentIds[1]}\"", await _client.GetStringAsync(edit));
-            await PostAsync(edit, "District.Code", "A", "District.Name", "Moved", parent, parentIds[0]);
-            Assert.Single(await ListAsync($"{api}?SubdivisionIdFilter={parentIds[0]}&NameFilter=Moved"));
-        }
+        var edit = pages + "EditModal?id=" + alpha.GetProperty(entity.ToLower()).GetProperty("id");
+        Assert.Contains($"selected=\"selected\" value=\"{parentIds[1]}\"", await _client.GetStringAsync(edit));
+        await PostAsync(edit, entity + ".Code", "A", entity + ".Name", "Moved", parent, parentIds[0]);
+        Assert.Single(await ListAsync($"{api}?{Entities[level - 1]}IdFilter={parentIds[0]}&NameFilter=Moved"));
     }
 
     [Fact]

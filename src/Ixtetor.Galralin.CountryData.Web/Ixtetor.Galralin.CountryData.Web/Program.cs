@@ -21,10 +21,7 @@ builder.Services.AddGalralin()
     .AddTransient<IMenuContributor, GalralinCountryDataMenuContributor>();
 
 var app = builder.Build();
-using (var scope = app.Services.CreateScope())
-{
-    scope.ServiceProvider.GetRequiredService<CountryDataDbContext>().Database.EnsureCreated();
-}
+app.Services.CreateScope().ServiceProvider.GetRequiredService<CountryDataDbContext>().Database.EnsureCreated();
 app.MapStaticAssets();
 app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(app.Environment.ContentRootPath + "/Pages"), RequestPath = "/Pages" });
 var api = app.MapGroup("/api/country-data");

@@ -24,9 +24,7 @@ public class CountryCreateDto
     public string PhoneCode { get; set; }
 }
 
-public class CountryUpdateDto : CountryCreateDto
-{
-}
+public class CountryUpdateDto : CountryCreateDto;
 
 public class CountryDto : CountryCreateDto
 {

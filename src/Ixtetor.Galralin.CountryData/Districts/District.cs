@@ -19,9 +19,7 @@ public class DistrictCreateDto
     public Guid SubdivisionId { get; set; }
 }
 
-public class DistrictUpdateDto : DistrictCreateDto
-{
-}
+public class DistrictUpdateDto : DistrictCreateDto;
 
 public class DistrictDto : DistrictCreateDto
 {

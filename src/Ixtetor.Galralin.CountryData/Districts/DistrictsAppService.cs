@@ -2,14 +2,11 @@ using Ixtetor.Galralin.Application.Dtos;
 using Ixtetor.Galralin.CountryData.Subdivisions;
 using Ixtetor.Galralin.CountryData.Shared;
 using Mapster;
-using Microsoft.EntityFrameworkCore;
 
 namespace Ixtetor.Galralin.CountryData.Districts;
 
 public interface IDistrictsAppService : ICountryDataAppService<GetDistrictsInput, DistrictWithNavigationPropertiesDto>
 {
-    Task<DistrictWithNavigationPropertiesDto> GetWithNavigationPropertiesAsync(Guid id);
-
     Task<DistrictDto> CreateAsync(DistrictCreateDto input);
 
     Task<DistrictDto> UpdateAsync(Guid id, DistrictUpdateDto input);
@@ -20,9 +17,6 @@ public interface IDistrictsAppService : ICountryDataAppService<GetDistrictsInput
 public class DistrictsAppService(CountryDataDbContext dbContext)
     : CountryDataAppService<District, DistrictDto, DistrictCreateDto, DistrictUpdateDto, GetDistrictsInput, DistrictWithNavigationPropertiesDto>(dbContext), IDistrictsAppService
 {
-    public virtual Task<DistrictWithNavigationPropertiesDto> GetWithNavigationPropertiesAsync(Guid id) =>
-        ToRows(_dbContext.Districts.Where(x => x.Id == id)).SingleAsync();
-
     public virtual Task<PagedResultDto<LookupDto<Guid>>> GetSubdivisionLookupAsync(LookupRequestDto input) => LookupAsync(_dbContext.Subdivisions, input);
 
     protected override IQueryable<District> Filter(GetDistrictsInput input) => base.Filter(input)

@@ -19,9 +19,7 @@ public class SubdistrictCreateDto
     public Guid DistrictId { get; set; }
 }
 
-public class SubdistrictUpdateDto : SubdistrictCreateDto
-{
-}
+public class SubdistrictUpdateDto : SubdistrictCreateDto;
 
 public class SubdistrictDto : SubdistrictCreateDto
 {

@@ -19,9 +19,7 @@ public class SubdivisionCreateDto
     public Guid CountryId { get; set; }
 }
 
-public class SubdivisionUpdateDto : SubdivisionCreateDto
-{
-}
+public class SubdivisionUpdateDto : SubdivisionCreateDto;
 
 public class SubdivisionDto : SubdivisionCreateDto
 {

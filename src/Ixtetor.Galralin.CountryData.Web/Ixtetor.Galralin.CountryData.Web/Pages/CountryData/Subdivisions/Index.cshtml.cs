@@ -19,7 +19,7 @@ public class IndexModel(ISubdivisionsAppService subdivisionsAppService) : Countr
     [SelectItems(nameof(CountryLookupList))]
     public Guid? CountryIdFilter { get; set; }
 
-    public List<SelectListItem> CountryLookupList { get; set; } = [new SelectListItem(string.Empty, "")];
+    public List<SelectListItem> CountryLookupList { get; set; } = [new(string.Empty, "")];
 
     public virtual async Task OnGetAsync()
     {

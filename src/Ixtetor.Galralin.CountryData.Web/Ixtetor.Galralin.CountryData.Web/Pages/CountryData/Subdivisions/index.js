@@ -1,1 +1,1 @@
-galralin.page('Subdivisions', row => [null, row.subdivision.numericCode, row.subdivision.code, row.subdivision.name, row.country.name]);
+galralin.page('Subdivisions', row => [row.subdivision.id, row.subdivision.numericCode, row.subdivision.code, row.subdivision.name, row.country.name]);
