@@ -14,7 +14,7 @@ var galralin = {
         });
     },
 
-    // row: a list item to [id, ...cells]. Returns the table's reload.
+    // row: a list item to [id, ...cells].
     page(entities, row) {
         const api = '/api/country-data/' + entities.toLowerCase(), pages = '/CountryData/' + entities + '/';
         const filters = AdvancedFilterSection, query = () => new URLSearchParams([['FilterText', FilterText.value],
@@ -34,6 +34,5 @@ var galralin = {
         ExportToExcelButton.onclick = () => location = api + '/as-excel-file?' + query();
         document.querySelector('[id^=New][id$=Button]')?.addEventListener('click', () => galralin.modal(pages + 'CreateModal', load));
         load();
-        return load;
     }
 };
