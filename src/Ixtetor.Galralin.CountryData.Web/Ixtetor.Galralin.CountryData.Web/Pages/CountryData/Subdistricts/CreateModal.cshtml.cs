@@ -19,7 +19,10 @@ public class CreateModalModel(ISubdistrictsAppService subdistrictsAppService) : 
 
     public virtual async Task OnGetAsync()
     {
-        Subdistrict = Id == null ? Subdistrict : (await _subdistrictsAppService.GetWithNavigationPropertiesAsync(Id.Value).ConfigureAwait(false)).Subdistrict;
+        if (Id != null)
+        {
+            Subdistrict = (await _subdistrictsAppService.GetWithNavigationPropertiesAsync(Id.Value).ConfigureAwait(false)).Subdistrict;
+        }
         DistrictLookupListRequired.AddRange(await GetLookupListAsync(_subdistrictsAppService.GetDistrictLookupAsync).ConfigureAwait(false));
     }
 

@@ -19,7 +19,10 @@ public class CreateModalModel(ISubdivisionsAppService subdivisionsAppService) : 
 
     public virtual async Task OnGetAsync()
     {
-        Subdivision = Id == null ? Subdivision : (await _subdivisionsAppService.GetWithNavigationPropertiesAsync(Id.Value).ConfigureAwait(false)).Subdivision;
+        if (Id != null)
+        {
+            Subdivision = (await _subdivisionsAppService.GetWithNavigationPropertiesAsync(Id.Value).ConfigureAwait(false)).Subdivision;
+        }
         CountryLookupListRequired.AddRange(await GetLookupListAsync(_subdivisionsAppService.GetCountryLookupAsync).ConfigureAwait(false));
     }
 
