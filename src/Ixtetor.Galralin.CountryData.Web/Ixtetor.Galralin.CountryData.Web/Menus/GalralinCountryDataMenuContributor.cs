@@ -23,12 +23,12 @@ public class GalralinCountryDataMenuContributor : IMenuContributor
 
     private static ApplicationMenuItem AddModuleMenuItem(MenuConfigurationContext context)
     {
-        var countryDataMenu = context
+        var localizer = context
             .GetLocalizer<GalralinCountryDataResource>();
 
         var countryDataMenuItem = new ApplicationMenuItem(
             GalralinCountryDataMenus.Prefix,
-            countryDataMenu["Menu:GalralinCountryData"],
+            localizer["Menu:GalralinCountryData"],
             icon: "fa fa-globe"
         );
 
