@@ -38,6 +38,5 @@ public abstract class IndexModelBase : CountryDataPageModel
     public virtual async Task OnGetAsync()
     {
         SubdivisionLookupList.AddRange(await GetLookupListAsync(_districtsAppService.GetSubdivisionLookupAsync).ConfigureAwait(false));
-        await Task.CompletedTask.ConfigureAwait(false);
     }
 }
