@@ -60,7 +60,7 @@ public class CountryDataTests
     }
 
     [Fact]
-    public async Task Countries_job()
+    public async Task Countries_are_created_searched_edited_and_exported()
     {
         Assert.Equal(HttpStatusCode.BadRequest, (await PostAsync("/CountryData/Countries/CreateModal", "Country.Code", "X")).StatusCode);
         var first = (await CreateAsync(1))[0];
@@ -77,7 +77,7 @@ public class CountryDataTests
     [InlineData(1, "Code")]
     [InlineData(2, "Name")]
     [InlineData(3, "Code")]
-    public async Task Subdivisions_districts_and_subdistricts_jobs(int level, string required)
+    public async Task Subdivisions_districts_and_subdistricts_are_created_filtered_edited_and_exported(int level, string required)
     {
         var parentIds = await CreateAsync(level);
         string entity = Entities[level], parent = $"{entity}.{Entities[level - 1]}Id", pages = $"/CountryData/{entity}s/", api = entity.ToLower() + "s";
